@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Bastket : MonoBehaviour
+{
+  void Start()
+  {
+
+  }
+  void Update()
+  {
+
+  }
+}
