@@ -2,8 +2,6 @@ using System.IO;
 using System;
 // ReSharper disable CheckNamespace
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
-using UnityEngine.SocialPlatforms.GameCenter;
 
 namespace Assets.Scripts
 {
