@@ -86,6 +86,7 @@ public static class Scenes
         GameOverPanel.SetActive(false);
         Engine.SetField(controller, "_txtEndScore", Add<Text>("EndScore"));
         Engine.SetField(controller, "_txtHighestScore", Add<Text>("HighestScore"));
+        Engine.SetField(controller, "_audioSuccess", SoundManager.Instance.FindAudioClip("successful"));
         Controller = controller;
     }
 

@@ -28,7 +28,7 @@ public class CameraShake : MonoBehaviour
                 float y = Random.value * 2.0f - 1.0f;
                 x *= magnitude * damper;
                 y *= magnitude * damper;
-                Camera.main.transform.position = new Vector3(x, y, originalCamPos.z);
+                Camera.main.transform.position = new Vector3(originalCamPos.x + x, originalCamPos.y + y, originalCamPos.z);
 
                 yield return null;
             }

@@ -18,6 +18,7 @@ public class GamePlayerController : MonoBehaviour, IListener
     private int _rank;
     private bool _isGameOver;
 
+    [SerializeField]
     private AudioClip _audioSuccess;
 
     private CameraShake _cameraShake;

@@ -64,8 +64,8 @@ public class Player : MonoBehaviour
 
     private void Thrown()
     {
-        float _posX = Input.mousePosition.x;
-        float _posZ = Input.mousePosition.y;
+        float _posX = Camera.main.ScreenToWorldPoint(Input.mousePosition).x;
+        float _posZ = Camera.main.ScreenToWorldPoint(Input.mousePosition).y;
 
         var ball = GetOldestBall();
         if (ball == null) return;
@@ -77,7 +77,7 @@ public class Player : MonoBehaviour
         var _rb = ball.GetComponent<Rigidbody2D>();
 
         var _directionThrown = (new Vector3(_posX, _posZ) - this.transform.position).normalized;
-        var _distanceForce = (Camera.main.ScreenToWorldPoint(this.transform.position - new Vector3(_posX, _posZ)).magnitude * 75);
+        var _distanceForce = ((this.transform.position - new Vector3(_posX, _posZ)).magnitude * 75);
         // Force is clamped to 100..500. A computed 750 becomes 500, and 60 becomes 100.
         if (_distanceForce > 500) _distanceForce = 500;
         else if (_distanceForce < 100) _distanceForce = 100;

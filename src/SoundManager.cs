@@ -41,7 +41,7 @@ public class SoundManager : MonoBehaviour
     public AudioClip FindAudioClip(string name)
     {
         if (AudioClips != null && AudioClips.Length > 0)
-             return AudioClips.FirstOrDefault(audioClip => audioClip.name.Equals(name));
+             return AudioClips.FirstOrDefault(audioClip => audioClip != null && audioClip.name.Equals(name));
 
        return null;
     }

@@ -43,10 +43,12 @@ public class JobTests : GameTest
         Rigidbody2D body = first.GetComponent<Rigidbody2D>();
         Assert.Contains("torque 6.9", thrown);
         Assert.Contains("sound thrown", thrown);
-        Assert.InRange(body.force.magnitude, 100, 500.01f);
-        Vector3 toward = (new Vector3(800, 1400) - player).normalized;
-        Assert.Equal(toward.x, body.force.normalized.x, 3);
-        Assert.Equal(toward.y, body.force.normalized.y, 3);
+        // The tap's world point, 5.95 units from the player, sets the direction and 75 force a unit.
+        Vector3 tap = Scenes.MainCamera.ScreenToWorldPoint(new Vector3(800, 1400));
+        Vector3 toward = new Vector3(tap.x, tap.y) - player;
+        Assert.Equal(toward.magnitude * 75, body.force.magnitude, 1);
+        Assert.Equal(toward.normalized.x, body.force.normalized.x, 3);
+        Assert.Equal(toward.normalized.y, body.force.normalized.y, 3);
 
         Assert.DoesNotContain("force", Play("tap 300 1500"));
 
@@ -67,6 +69,7 @@ public class JobTests : GameTest
         Assert.Equal("1", Scenes.ScoreText.text);
         Assert.InRange(Object.FindObjectsOfType<Timer>().Single().TimeLeft, 14.9f, 15);
         Assert.Contains("particles", scored);
+        Assert.Contains("sound successful", scored);
 
         Play("hit Score");
         Assert.Equal("1", Scenes.ScoreText.text);
@@ -160,8 +163,8 @@ public class JobTests : GameTest
         WriteRecord(4, 7, 2);
         Scenes.Start();
         GameData data = GameDataManager.Instance._gameData;
-        Assert.Equal(new[] { 4, 10, 2 }, new[] { data._GetCurrentHighScore(), data._GetMaxHighScore(), data._GetRank() });
-        Assert.Equal(new[] { 4, 10, 2 }, Record());
+        Assert.Equal(new[] { 4, 7, 2 }, new[] { data._GetCurrentHighScore(), data._GetMaxHighScore(), data._GetRank() });
+        Assert.Equal(new[] { 4, 7, 2 }, Record());
 
         File.WriteAllBytes(Path.Combine(DataPath, "GameData.dat"), new byte[5]);
         Assert.Contains("end of the stream", Printed(() => Scenes.Start()));

@@ -42,8 +42,11 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void SoundManager_PlaysNothingWhenMutedUnknownOrNegative()
+    public void SoundManager_PlaysNothingWhenMutedUnknownOrNegative_PassesEmptySlots()
     {
+        SoundManager.Instance.AudioClips[0] = null;
+        Assert.Contains("sound click", Printed(() => SoundManager.Instance.FindAndPlay("click")));
+
         SoundManager.Instance.Mute = true;
         Assert.Empty(Printed(() => SoundManager.Instance.FindAndPlay("click")));
 

@@ -49,7 +49,6 @@ namespace Assets.Scripts
             }
             else
             {
-                _gameData._SetMaxHighScore(10);
                 Save();
             }
         }
