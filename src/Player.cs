@@ -64,8 +64,9 @@ public class Player : MonoBehaviour
 
     private void Thrown()
     {
-        float _posX = Camera.main.ScreenToWorldPoint(Input.mousePosition).x;
-        float _posZ = Camera.main.ScreenToWorldPoint(Input.mousePosition).y;
+        Vector3 _tapPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        float _posX = _tapPoint.x;
+        float _posZ = _tapPoint.y;
 
         var ball = GetOldestBall();
         if (ball == null) return;
