@@ -1,6 +1,7 @@
 using System.Collections;
 using Assets.Scripts;
 using Assets.Scripts.OO;
+using Assets.Scripts.Setting;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
@@ -155,7 +156,7 @@ public class GamePlayerController : MonoBehaviour, IListener
     {
         SoundManager.Instance.FindAndPlay("click");
         GameStateManager.Instance.OnResume();
-        sceneManager.ChangeScene("Home");
+        sceneManager.ChangeScene(SceneName.HomeScene);
     }
 
     private void UpdatePanelScore()

@@ -1,4 +1,5 @@
 using Assets.Scripts.OO;
+using Assets.Scripts.Setting;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -29,7 +30,7 @@ public class HomeController : MonoBehaviour
     public void StartGame()
     {
         SoundManager.Instance.FindAndPlay("click_retry");
-        sceneManager.ChangeScene("GamePlay");
+        sceneManager.ChangeScene(SceneName.GamePlayScene);
         if (GameStateManager.Instance != null)
         {
             GameStateManager.Instance.OnResume();
