@@ -5,9 +5,9 @@ public class AdsController : MonoBehaviour
 {
   private void Start()
   {
-    string androidId = "YOUR_BANNER_AD_UNIT_ID";
+    string adUnitId = "YOUR_BANNER_AD_UNIT_ID";
     // The banner is anchored to the bottom edge and appears once the request loads.
-    BannerView bannerView = new BannerView(androidId, AdSize.Banner, AdPosition.Bottom);
+    BannerView bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
     AdRequest request = new AdRequest.Builder().Build();
     bannerView.LoadAd(request);
   }

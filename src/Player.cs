@@ -66,7 +66,7 @@ public class Player : MonoBehaviour
     {
         Vector3 _tapPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         float _posX = _tapPoint.x;
-        float _posZ = _tapPoint.y;
+        float _posY = _tapPoint.y;
 
         var ball = GetOldestBall();
         if (ball == null) return;
@@ -77,8 +77,8 @@ public class Player : MonoBehaviour
         ball.IsThrow = true;
         var _rb = ball.GetComponent<Rigidbody2D>();
 
-        var _directionThrown = (new Vector3(_posX, _posZ) - this.transform.position).normalized;
-        var _distanceForce = ((this.transform.position - new Vector3(_posX, _posZ)).magnitude * 75);
+        var _directionThrown = (new Vector3(_posX, _posY) - this.transform.position).normalized;
+        var _distanceForce = ((this.transform.position - new Vector3(_posX, _posY)).magnitude * 75);
         // Force is clamped to 100..500. A computed 750 becomes 500, and 60 becomes 100.
         if (_distanceForce > 500) _distanceForce = 500;
         else if (_distanceForce < 100) _distanceForce = 100;
