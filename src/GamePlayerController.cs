@@ -170,8 +170,7 @@ public class GamePlayerController : MonoBehaviour, IListener
 
     private void Animate()
     {
-        Animator _anim = gameOverPanel.GetComponent<Animator>();
-        StartCoroutine(AnimatePanelResult(_anim));
+        StartCoroutine(AnimatePanelResult(gameOverPanel.GetComponent<Animator>()));
     }
 
     /// <summary>

@@ -57,9 +57,7 @@ public class Player : MonoBehaviour
     {
         if (ballPool.Count == 0) return null;
 
-        BastketBall temp = ballPool.First();
-
-        return temp;
+        return ballPool.First();
     }
 
     private void Thrown()

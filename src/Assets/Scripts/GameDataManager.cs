@@ -116,8 +116,7 @@ namespace Assets.Scripts
 
         public GameData GetData()
         {
-            var tmp = new GameData();
-            return tmp;
+            return new GameData();
         }
 
         public void PostData()
